@@ -20,10 +20,10 @@ public class PlayerTests : SceneTest
     {
         PlayerController hero = Hero();
         GameObject platform = Make("Platform", 0, -0.9f, "Platform", 0.5f);
-        Input.SetAxis("Horizontal", 1);
+        Input.SetAxis("Horizontal", 0.5f);
         Run(0.5f);
-        Assert.Equal(1, hero.transform.position.x, 2);
-        Assert.Equal(2, hero.anim.GetFloat("Speed"));
+        Assert.Equal(0.5f, hero.transform.position.x, 2);
+        Assert.Equal(1, hero.anim.GetFloat("Speed"));
         Assert.True(hero.grounded);
 
         Input.SetKey(KeyCode.Space, true);
@@ -56,7 +56,7 @@ public class PlayerTests : SceneTest
         Assert.Equal(80, hero.playerhealth);
         Assert.Equal(0.8f, hero.healthStar.fillAmount, 3);
 
-        hero.playerhealth = 5;
+        hero.playerhealth = 10;
         enemy.transform.position = Vector3.zero;
         Run(2 / 60f);
         Assert.True(hero == null);
