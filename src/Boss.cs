@@ -52,9 +52,9 @@ public class Boss : MonoBehaviour
     {
         // The first sweep starts on the first frame because the delay is already due.
         beamDelay = Time.time;
-        // Starts true so thunder fires as soon as stage 1 begins, then runs on its own 2.5 s on, 5
-        // s off cycle.
-        thundering = true;
+        // Starts false with no delay due, so the first 2.5 s volley starts as soon as stage 1
+        // begins, then runs on its own 2.5 s on, 5 s off cycle.
+        thundering = false;
         player = GameObject.Find("Player");
         playerController = player.GetComponent<PlayerController>();
         // Sweep range runs from xStart to xStart + distance.

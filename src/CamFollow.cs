@@ -18,7 +18,8 @@ public class CamFollow : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Snap-back position is the camera's starting point, not the player.
+        // Snap-back position is the camera's starting point, then the player's while one is
+        // followed.
         center = transform.position;
     }
 
@@ -28,6 +29,7 @@ public class CamFollow : MonoBehaviour
         if(player!=null){
             // Re-centered on the player first, so shake offsets do not add up from frame to frame.
             transform.position = new Vector3(player.transform.position.x, player.transform.position.y, transform.position.z);
+            center = transform.position;
         }
         if(Time.time < shakeTime){
             offsetX = Random.Range(-.1f * intensity, .1f * intensity);

@@ -69,9 +69,9 @@ public class Drone : MonoBehaviour
                 boltEnergy += energyDrain * 0.25f * Time.deltaTime;
             }
         }else{
-            // Free flight only within 10 units of the hero; beyond that the drone is pulled back
-            // and the limit text flashes.
-            if(Vector2.Distance(transform.position, player.transform.position) < 10){
+            // Free flight only within 10 units of the hero, or anywhere once the hero is gone;
+            // beyond that the drone is pulled back and the limit text flashes.
+            if(player == null || Vector2.Distance(transform.position, player.transform.position) < 10){
                 transform.Translate(new Vector3(Input.GetAxis("HorizontalD"), Input.GetAxis("VerticalD"), 0).normalized * Time.deltaTime * droneSpeed);
                 limitText.flashing = false;
             }else{

@@ -20,9 +20,15 @@ public class Fan : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision){
         if(collision.tag == "Player"){
-            // Only the player's body is kept; later stays push it even if another collider is
-            // present.
+            // Only the player's body is kept; until it leaves, later stays push it even if another
+            // collider is present.
             rig = collision.GetComponent<Rigidbody2D>();
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D collision){
+        if(collision.tag == "Player"){
+            rig = null;
         }
     }
 

@@ -95,7 +95,8 @@ public class BossTests : SceneTest
         Boss boss = Build();
         boss.stage = 1;
         hero.playerhealth = 1000;
-        Run(0.1f);
+        Run(2.6f);
+        Assert.InRange(1000 - hero.playerhealth, 296, 304);
         float before = hero.playerhealth;
         Run(7.5f);
         Assert.InRange(before - hero.playerhealth, 296, 304);

@@ -6,7 +6,7 @@ using Xunit;
 public class WorldTests : SceneTest
 {
     [Fact]
-    public void CameraFollowsItsPlayerAndShakesWithinIntensityThenReturnsToItsStart()
+    public void CameraFollowsItsPlayerFromTheFirstFrameAndShakesWithinIntensityThenReturnsToIt()
     {
         Make("Player", 3, 4);
         CamFollow cam = Make("Main Camera").AddComponent<CamFollow>();
@@ -14,7 +14,7 @@ public class WorldTests : SceneTest
         cam.player = GameObject.Find("Player");
         cam.intensity = 2;
         cam.duration = 0.5f;
-        Run(0.3f);
+        Run(1 / 60f);
         Assert.Equal(new Vector3(3, 4, -10), cam.transform.position);
 
         cam.CameraShake();
@@ -28,9 +28,7 @@ public class WorldTests : SceneTest
             shaken |= offset.magnitude > 0;
         }
         Assert.True(shaken);
-        Run(0.2f);
-        Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
-        Run(0.3f);
+        Run(0.1f);
         Assert.Equal(new Vector3(3, 4, -10), cam.transform.position);
     }
 
